@@ -30,3 +30,19 @@ public class ChooseCardSelected : MonoBehaviour
 		this.transform.position = new Vector3(transform.parent.position.x,transform.parent.position.y,0);
 	}
 }
+
+public class StackCardBehavior : MonoBehaviour
+{
+	public int CurrentSprite;
+
+	public void changeCardSprite(int roll)
+	{
+		GetComponent<SpriteRenderer>().sprite = Resources.Load("Textures/Cards/Card" + roll, typeof(Sprite)) as Sprite;
+		CurrentSprite = roll;
+	}
+
+	public void Kill()
+	{
+		Destroy(this.gameObject);
+	}
+}
