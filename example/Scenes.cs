@@ -118,7 +118,7 @@ public static class Scenes
 		Instantiating_SecondSound second = With<Instantiating_SecondSound>(Make("SecondSound", null));
 		second.prefabWithAudioSource = sSoundPrefab;
 		second.delayTime = 1;
-		second.destroyTime = 3;
+		second.destroyTime = 2;
 		second.Xpos = 1; second.Ypos = 2; second.Zpos = 3;
 		SoundLooping_withOverlay looping = With<SoundLooping_withOverlay>(Make("LoopingSound", null));
 		looping.prefabWithAudioSource = sSoundPrefab;

@@ -125,7 +125,7 @@ public class SticksManager : MonoBehaviour {
 			
 		Sprite ButtonSprite =Resources. Load ("Textures/Buttons/Roll", typeof(Sprite)) as Sprite;
 		Sprite ButtonSpriteGrey = Resources.Load ("Textures/Buttons/RollNormal", typeof(Sprite)) as Sprite;
-		if(RollsLeft <= 0)
+		if(RollsLeft <= 0 || mThrowStatus == ThrowStatus.Throwing)
 		{
 				ButtonRoll.GetComponent<SpriteRenderer>().color = Color.grey;
 				ButtonRoll.GetComponent<SpriteRenderer>().sprite = ButtonSpriteGrey;

@@ -114,7 +114,7 @@ namespace UnityEngine
 		{
 			a %= 360;
 			if (a < 0) a += 360;
-			return a >= 359.9995f ? 0 : a;
+			return a >= 359.9995f || a == 0 ? 0 : a;
 		}
 
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
