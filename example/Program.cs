@@ -21,7 +21,11 @@ public static class Program
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null) {
 			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line.Trim());
-			if (!Run(line.Trim())) break;
+			try {
+				if (!Run(line.Trim())) break;
+			} catch (Exception e) {
+				Console.WriteLine("Can't run '" + line.Trim() + "': " + e.Message);
+			}
 		}
 	}
 

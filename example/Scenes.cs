@@ -137,7 +137,8 @@ public static class Scenes
 		With<AudioSource>(Make("Background_Music", null));
 
 		// The board: KeyNode2 forks to a long way (A, past the ExtraSkill node KeyNode3) and a shortcut (B).
-		GameObject map = Make("Map", null);
+		// It lies where the hero camera can follow it (follow depth = node z - 150, within 18..218).
+		GameObject map = Make("Map", null, -100, 700, 250);
 		MapManager mapManager = With<MapManager>(map);
 		mapManager.mNode = sNodePrefab;
 		mapManager.doConnectNodes = true;
@@ -157,7 +158,8 @@ public static class Scenes
 		With<ExtraSkillCubeBehavior>(Make("ExtraSkillCube", extra.gameObject, 0, 0, -5));
 		Link(merge, exitButton, 2);
 		exitButton.isGoal = true;
-		GameObject exit = Make("Exit", null, 300, 120);
+		GameObject exit = Make("Exit", map, 300, 120);
+		exit.transform.parent = null;
 		With<Node>(exit).isGoal = true;
 		With<SpriteRenderer>(exit);
 
@@ -186,6 +188,7 @@ public static class Scenes
 			GameObject statusSet = Make("HeroStatus", view);
 			for (int h = 1; h <= 2; h++) {
 				GameObject hero = Clickable("Hero" + id + h, heroes);
+				hero.transform.position = start.transform.position;
 				HeroBehavior behavior = With<HeroBehavior>(hero);
 				behavior.BelongsToPlayer = id;
 				behavior.mSpeed = 3;
