@@ -272,11 +272,13 @@ public class GameTests
 	[Fact]
 	public void WinnerOutOfRangeIsLoggedAndNothingIsFilled()
 	{
-		Play.Start(Scenes.Win);
-		GlobalStaticManager.GlobalGameManager.Winner = 3;
-		Assert.Contains("WinManager::Something went wrong.", Play.Log(() => Play.Frames(1)));
-		Assert.Equal("", Play.Get<UILabel>("WinnerName").text);
-		Assert.Equal("", Play.Get<UILabel>("Player1PlayCount").text);
+		foreach (int winner in new[] { 0, 3 }) {
+			Play.Start(Scenes.Win);
+			GlobalStaticManager.GlobalGameManager.Winner = winner;
+			Assert.Contains("WinManager::Something went wrong.", Play.Log(() => Play.Frames(1)));
+			Assert.Equal("", Play.Get<UILabel>("WinnerName").text);
+			Assert.Equal("", Play.Get<UILabel>("Player1PlayCount").text);
+		}
 	}
 
 	[Fact]

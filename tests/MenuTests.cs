@@ -14,8 +14,9 @@ public class MenuTests
 		Assert.Equal("Textures/logo/MiveNor-Intro-Scratch_16", Play.Get<UI2DSprite>("Logo").sprite2D.name);
 		Play.Frames(90);
 		Assert.Equal("Textures/logo/MiveNor-Intro-Scratch_01", Play.Get<UI2DSprite>("Logo").sprite2D.name);
+		Play.Frames(52);
 		Assert.False(Play.Find("panelMain").activeSelf);
-		Play.Frames(80);
+		Play.Frames(20);
 		Assert.Null(Play.Find("Logo"));
 		Assert.True(Play.Find("panelMain").activeSelf && Play.Find("panelBackground").activeSelf);
 		Assert.True(Global.LogoHasPlayed);
