@@ -88,7 +88,8 @@ namespace UnityEngine
 			GameObject found = null;
 			foreach (GameObject go in sObjects) {
 				if (go.mName != path[0]) continue;
-				GameObject hit = path.Length == 1 ? go : go.transform.Find(path[1]) != null ? go.transform.Find(path[1]).gameObject : null;
+				Transform t = path.Length == 1 ? go.transform : go.transform.Find(path[1]);
+				GameObject hit = t == null ? null : t.gameObject;
 				if (hit != null && hit.activeInHierarchy) return hit;
 				if (found == null) found = hit;
 			}

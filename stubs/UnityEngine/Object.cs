@@ -113,14 +113,8 @@ namespace UnityEngine
 		/// <summary>The earliest made active object of that name ("a/b" walks down from a).</summary>
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split(new[] { '/' }, 2);
-			foreach (GameObject go in Engine.sObjects) {
-				if (go.mName != path[0] || !go.activeInHierarchy) continue;
-				if (path.Length == 1) return go;
-				Transform t = go.transform.Find(path[1]);
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
+			GameObject go = Engine.Lookup(name);
+			return go != null && go.activeInHierarchy ? go : null;
 		}
 	}
 
