@@ -44,6 +44,11 @@ public static class Program
 		}
 		switch (command) {
 		case "click":
+			GameObject wall = Wall(target);
+			if (wall != null) {
+				Console.WriteLine(wall.transform.parent.name + "/Transparent is shown over " + w[1] + ": the click stops at the wall");
+				return true;
+			}
 			Engine.Click(target);
 			Frames(1);
 			break;
@@ -120,6 +125,16 @@ public static class Program
 	static void Frames(int count)
 	{
 		for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.Frame();
+	}
+
+	/// <summary>The shown Transparent wall of the ViewPlayer that holds the object, which the engine's click doesn't pass.</summary>
+	static GameObject Wall(GameObject go)
+	{
+		for (Transform t = go.transform.parent; t != null; t = t.parent) {
+			Transform wall = t.name.StartsWith("ViewPlayer") ? t.Find("Transparent") : null;
+			if (wall != null && wall.gameObject.activeInHierarchy) return wall.gameObject;
+		}
+		return null;
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

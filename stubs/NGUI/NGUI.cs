@@ -51,8 +51,9 @@ public class UISlider : MonoBehaviour
 	{
 		get { return mValue; }
 		set {
-			if (mValue == value) return;
-			mValue = value;
+			float v = Mathf.Clamp(value, 0, 1);
+			if (mValue == v) return;
+			mValue = v;
 			EventDelegate.Execute(onChange);
 		}
 	}
