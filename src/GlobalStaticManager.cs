@@ -165,8 +165,14 @@ public class GlobalStaticManager : MonoBehaviour {
     void Start()
     {
         Debug.Log("Global Manager Started");
-        CreateSticksManager();
-        CreatePlayerManager();
+        if (null == sSticksManager)
+        {
+            CreateSticksManager();
+        }
+        if (null == sPlayerManager)
+        {
+            CreatePlayerManager();
+        }
     }
 
 

@@ -20,6 +20,8 @@ public class GameTests
 		Assert.True(Play.Find("ViewPlayer2/Transparent").activeSelf);
 		Assert.Equal(HeroStatus.state.Active, Play.Get<HeroStatus>("Status11").State);
 		Assert.Equal(Play.Find("Hero11"), GlobalStaticManager.HeroManager.Hero);
+		Assert.Single(Engine.Objects, o => o.name == "Player1");
+		Assert.Single(Engine.Objects, o => o.name == "SticksManager" && o.transform.parent == null);
 	}
 
 	[Fact]
