@@ -92,6 +92,8 @@ public class HeroManager : MonoBehaviour {
 
 			GameObject.Find("SEKnockout").audio.Play();
 		}
+		foreach (GameObject child in heroB.GetComponent<HeroBehavior>().StackedUnits)
+			child.GetComponent<HeroBehavior>().StackedUnits.Remove(heroB);
 		heroB.GetComponent<HeroBehavior>().StackedUnits.Clear();
 	}
 	

@@ -179,6 +179,18 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ACapturedHeroLeavesItsPartnersStack()
+	{
+		Play.StartGame();
+		PutHero("Hero11", "KeyNode2");
+		PutHero("Hero21", "KeyNode2");
+		PutHero("Hero22", "KeyNode2");
+		GlobalStaticManager.HeroManager.HeroInteracted(Play.Find("Hero21"), Play.Find("Hero22"));
+		GlobalStaticManager.HeroManager.HeroInteracted(Play.Find("Hero11"), Play.Find("Hero21"));
+		Assert.Empty(Play.Hero("Hero22").StackedUnits);
+	}
+
+	[Fact]
 	public void RollingStonesCapturesOnTheWayWithOneExtraRollPerMove()
 	{
 		Play.StartGame();
