@@ -246,6 +246,7 @@ public class HeroBehavior : MonoBehaviour {
         case state.Complete:
 
                 Transform PlayerView = GameObject.Find("ViewPlayer" + BelongsToPlayer).transform.Find("HeroStatus");
+                bool selectedOther = false;
                 foreach (Transform StatusView in PlayerView)
                 {
                     Debug.Log(StatusView);
@@ -254,10 +255,10 @@ public class HeroBehavior : MonoBehaviour {
                         Destroy(StatusView.gameObject);
                     }
                     else
-                        if (Player.GetComponent<Player>().mSticksManager.RollsLeft > 0 || Player.GetComponent<Player>().mSticksManager.Rolls.Count > 0)
+                        if (!selectedOther && (Player.GetComponent<Player>().mSticksManager.RollsLeft > 0 || Player.GetComponent<Player>().mSticksManager.Rolls.Count > 0))
                         {
                             StatusView.GetComponent<HeroStatus>().ClickEffect();
-                            break;
+                            selectedOther = true;
                         }                  
                 }
 

@@ -163,6 +163,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void FinishingWithRollsLeftRemovesItsOwnStatusIconAfterAnother()
+	{
+		Play.StartGame();
+		PutHero("Hero12", "nodeToExitButton[0]");
+		Play.Click("Status12");
+		Play.Roll(1, 4);
+		Play.Click("ExitButton");
+		for (int i = 0; i < 200 && Play.Find("Hero12") != null; i++) Play.Frames(1);
+		Assert.Null(Play.Find("Status12"));
+		Assert.Equal(HeroStatus.state.Active, Play.Get<HeroStatus>("Status11").State);
+	}
+
+	[Fact]
 	public void J14_EndingOnAnOpponentThrowsItBackWithOneExtraRoll()
 	{
 		Play.StartGame();
