@@ -213,7 +213,7 @@ public class HeroBehavior : MonoBehaviour {
                     if (Mathf.Abs (angle) > 0.01f) {
                         transform.rotation = Quaternion.Slerp (transform.rotation, rot, Time.deltaTime*5);
                         // Reset Euler Angles Z
-                        transform.localEulerAngles = new Vector3 (0, 0, transform.localEulerAngles.z);
+                        transform.localEulerAngles = new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, 0);
                     }
                 }
                     
