@@ -93,11 +93,13 @@ void FixedUpdate() {
 	}
 	
 	// new camera uses ( Mouse Scroll to zoom ) and ( Right Hold to Drag )
-	if ( Input.GetMouseButtonDown(1) ) {
+	// Held now but not at the last fixed step: a press, which GetMouseButtonDown can miss here.
+	if ( Input.GetMouseButton(1) && !mRightButtonHeld ) {
 		// The drag is measured from the press point. The difference is reversed so the view moves
 		// opposite to the mouse, in raw pixels.
 		PreviousMousePosition = Input.mousePosition;  
 	}
+	mRightButtonHeld = Input.GetMouseButton(1);
 			
 	if ( Input.mousePresent ) {
 		if ( Input.GetMouseButton(1) )	{	
@@ -176,6 +178,7 @@ public GameObject ZoomTarget
 }
 
 public Vector3 PreviousMousePosition;
+private bool mRightButtonHeld;
 public GameObject mZoomRef;
 // Camera Moving
 void ChangeLocation(Vector3 VecDiff) {
