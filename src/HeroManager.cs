@@ -38,7 +38,7 @@ public class HeroManager : MonoBehaviour {
 		if(Hero != null)
 		{
 		targetHero.GetComponent<HeroBehavior>().TargetNode = targetNode;
-		System.Collections.ArrayList array = targetHero.GetComponent<HeroBehavior>().StackedUnits;
+		ArrayList array = targetHero.GetComponent<HeroBehavior>().StackedUnits;
 
 			Debug.Log (array);
 			foreach (GameObject child in array){

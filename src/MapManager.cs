@@ -48,13 +48,13 @@ public class MapManager : MonoBehaviour
 			
 			if( keyNode.NextA != null && keyNode.NextANodeCount > 0)
 			{
-				KeyNode keyNodeNextA = keyNode.NextA.GetComponent<KeyNode>() as KeyNode;				
+				KeyNode keyNodeNextA = keyNode.NextA.GetComponent<KeyNode>();				
 				_GenerateNodesBetweenNodes(keyNode , keyNodeNextA, keyNode.NextANodeCount, "nodeTo" + keyNode.NextA.name);
 			}
 			
 			if(keyNode.NextB != null)
 			{
-				KeyNode keyNodeNextB = keyNode.NextB.GetComponent<KeyNode>() as KeyNode;
+				KeyNode keyNodeNextB = keyNode.NextB.GetComponent<KeyNode>();
 				_GenerateNodesBetweenNodes(keyNode , keyNodeNextB, keyNode.NextBNodeCount, "nodeTo" + keyNode.NextB.name, true);
 			}
 			mTotalNodeCount++;
@@ -99,7 +99,7 @@ public class MapManager : MonoBehaviour
 		
 		for(int i = 1; i <nodeCountBeweenNodes+2; i++)
 		{
-			Node node = nodes[i].GetComponent<Node>() as Node;
+			Node node = nodes[i].GetComponent<Node>();
 			if(i+1 < nodeCountBeweenNodes+2)
 				node.NextA = nodes[i+1];				
 		}

@@ -5,11 +5,11 @@ public class MenuButton : MonoBehaviour {
 	private	bool mPressedDown;
 	// Use this for initialization
 	void Start () {
-		SpriteRenderer buttonSprite = GetComponent<SpriteRenderer>() as SpriteRenderer;
+		SpriteRenderer buttonSprite = GetComponent<SpriteRenderer>();
 		if(null != buttonSprite)
 		{
 			Sprite Shake = Resources.Load ("Textures/Menu/menu", typeof(Sprite)) as Sprite;
-			buttonSprite.sprite = Shake as Sprite;
+			buttonSprite.sprite = Shake;
 		}
 	}
 	

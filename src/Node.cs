@@ -18,7 +18,7 @@ public class Node : MonoBehaviour
 
 	public GameObject NextA
 	{
-		get { return mNextA != null ? (GameObject)mNextA : null; }
+		get { return mNextA != null ? mNextA : null; }
 		set { mNextA = value; }
 	}
 	
@@ -30,7 +30,7 @@ public class Node : MonoBehaviour
 	
 	public GameObject NextB
 	{
-		get { return mNextB != null ? (GameObject)mNextB : null; }
+		get { return mNextB != null ? mNextB : null; }
 		set { mNextB = value; }
 	}
 	
@@ -94,7 +94,7 @@ public class Node : MonoBehaviour
 				}
 			}
 			else
-				GlobalStaticManager.HeroManager.MoveHero(GameObject.Find ("Exit").gameObject);
+				GlobalStaticManager.HeroManager.MoveHero(GameObject.Find ("Exit"));
 				
 			GlobalStaticManager.GameManager.Player.GetComponent<Player>().mSticksManager.Rolls.Remove (this.rollCount);
 			GlobalStaticManager.GameManager.Player.GetComponent<Player>().mSticksManager.DestroyCard (this.rollCount);

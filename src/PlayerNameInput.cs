@@ -14,7 +14,7 @@ public class PlayerNameInput : MonoBehaviour {
 
 			GameObject playerName = GameObject.Find("Player"+playerId+"UserNameInput");
 			if(playerName != null) {
-				UIInput input = playerName.GetComponent<UIInput>() as UIInput;
+				UIInput input = playerName.GetComponent<UIInput>();
 				input.text = player[i].Name;
 			}
 		}

@@ -35,7 +35,7 @@ public class SkillManager : MonoBehaviour {
 	public void ShowActivatedSkill(int SkillNum){
 
 		GameObject pref = (GameObject)Instantiate(Resources.Load("Prefabs/shadeSkillActivated") as GameObject);
-		GameObject myhero = GameObject.Find ("Hero"+GlobalStaticManager.GameManager.CurrentPlayer+"1") as GameObject;
+		GameObject myhero = GameObject.Find ("Hero"+GlobalStaticManager.GameManager.CurrentPlayer+"1");
 		if (myhero != null) {
 			Transform skillCam = myhero.transform.Find ("SkillCamera");
 			if (skillCam != null) {
