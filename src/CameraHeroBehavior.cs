@@ -103,8 +103,7 @@ void FixedUpdate() {
 			
 	if ( Input.mousePresent ) {
 		if ( Input.GetMouseButton(1) )	{	
-			Vector3 VecDiff = new Vector3();
-			VecDiff = PreviousMousePosition-Input.mousePosition;
+			Vector3 VecDiff = PreviousMousePosition-Input.mousePosition;
 			ChangeLocation(VecDiff);
 			ChangingZ();
 			PreviousMousePosition = Input.mousePosition;

@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public void ShowChangeTurn() {
-		GameObject shade = (GameObject) Instantiate(Resources.Load("Prefabs/ShadeChangeTurn") as GameObject);
+		Instantiate(Resources.Load("Prefabs/ShadeChangeTurn") as GameObject);
 	}
 	
 	private void ChangeTurn(int Team)

@@ -205,8 +205,7 @@ public class HeroBehavior : MonoBehaviour {
 
                 if (NextNode != null) {
                     // rotate to next node
-                    Vector3 direction = new Vector3 ();
-                    direction = NextNode.transform.position - CurrentNode.transform.position;
+                    Vector3 direction = NextNode.transform.position - CurrentNode.transform.position;
                     direction = new Vector3 (-direction.x, -direction.y, -direction.z);
                     float angle = Vector3.Angle (transform.forward, direction);
                     Quaternion rot = Quaternion.LookRotation (direction);

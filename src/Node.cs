@@ -89,7 +89,7 @@ public class Node : MonoBehaviour
 			GlobalStaticManager.HeroManager.MoveHero(this.gameObject);
 				if(ExtraSkill){
 				GameObject.Find("Player"+GlobalStaticManager.GameManager.CurrentPlayer).GetComponent<PlayerProperties>().addSkill(1);
-				GameObject extraRoll = (GameObject)Instantiate(Resources.Load("Prefabs/GUItxtExtraSkill") as GameObject);
+				Instantiate(Resources.Load("Prefabs/GUItxtExtraSkill") as GameObject);
 				
 				}
 			}

@@ -34,7 +34,7 @@ public class SkillManager : MonoBehaviour {
 
 	public void ShowActivatedSkill(int SkillNum){
 
-		GameObject pref = (GameObject)Instantiate(Resources.Load("Prefabs/shadeSkillActivated") as GameObject);
+		Instantiate(Resources.Load("Prefabs/shadeSkillActivated") as GameObject);
 		GameObject myhero = GameObject.Find ("Hero"+GlobalStaticManager.GameManager.CurrentPlayer+"1");
 		if (myhero != null) {
 			Transform skillCam = myhero.transform.Find ("SkillCamera");
@@ -52,7 +52,7 @@ public class SkillManager : MonoBehaviour {
 		ActivatedSkill = SkillNum;
 		GlobalStaticManager.HeroManager.ActivatedSkill = SkillNum;
 		if (SkillNum == 200) {		
-			GameObject light = (GameObject)Instantiate(Resources.Load("Prefabs/SylpheelSkill") as GameObject);
+			Instantiate(Resources.Load("Prefabs/SylpheelSkill") as GameObject);
 			if(GameObject.Find ("Sylpheel")!=null)
 				GameObject.Find ("Sylpheel").GetComponent<Animator>().SetTrigger("Skill");
 		}

@@ -46,7 +46,7 @@ public class SticksManager : MonoBehaviour {
 		pref.transform.localPosition =new Vector3(24.94385f,-18.70209f,590);
 		pref.transform.Rotate(pref.transform.parent.up);
 
-		GameObject extraRoll = (GameObject)Instantiate(Resources.Load("Prefabs/GUItxtExtraRoll") as GameObject);
+		Instantiate(Resources.Load("Prefabs/GUItxtExtraRoll") as GameObject);
 
 		RollsLeft++;
 	}
@@ -135,13 +135,11 @@ public class SticksManager : MonoBehaviour {
 				ButtonRoll.GetComponent<SpriteRenderer>().sprite = ButtonSprite;
 			ButtonRoll.GetComponent<Collider>().enabled = true;
 		}
-		string old = string.Empty;
 		if (Rolls != null)
 		{
 				int maxroll = 0;
 			foreach (int I in Rolls)
 			{
-				old = old + I.ToString() + " ";
 					if(maxroll<I)
 						maxroll = I;
 			}
