@@ -134,17 +134,17 @@ void FixedUpdate() {
 			Vector3 newPos = mZoomRef.transform.position; // Camera Target
 			Vector3 newLocalPossition = new Vector3(newPos.x,newPos.y,newPos.z); // Sum Target with team
 			float zpos = 217;
-			int TBC = 0; 
+			int targetCount = 0; 
 			if(Targets.Count>0){ // Team
-				foreach(GameObject TG in Targets){
-					newLocalPossition+=TG.transform.position;// Sum Target with team
-					TBC++;
+				foreach(GameObject target in Targets){
+					newLocalPossition+=target.transform.position;// Sum Target with team
+					targetCount++;
 				}	
 			}
 			// The target is averaged with its team. With two teammates, the sum of three positions
 			// is divided by 3.
-			if(TBC>0){ // Avg Camera Position
-				newLocalPossition/=TBC+1;
+			if(targetCount>0){ // Avg Camera Position
+				newLocalPossition/=targetCount+1;
 			}
 			
 			// Each Maxroll step raises the camera height by 25. With Maxroll 0, y = 550-217 = 333.
@@ -376,13 +376,13 @@ public WorldBoundStatus ObjectClampToWorldBound( Transform t )
 	return status;
 }
 
-public void addTarget(GameObject TG){
+public void addTarget(GameObject target){
 	// Adding a teammate already present does nothing, so the average never counts anyone twice.
-	if(!Targets.Contains(TG))
-	Targets.Add(TG);
+	if(!Targets.Contains(target))
+	Targets.Add(target);
 }
-public void removeTarget(GameObject TG){
-	Targets.Remove(TG);
+public void removeTarget(GameObject target){
+	Targets.Remove(target);
 }
 public void clearTarget(){
 	Targets.Clear();

@@ -114,9 +114,9 @@ public class GameManager : MonoBehaviour {
 		}
 		Debug.Log ("2");
 		GlobalStaticManager.HeroManager.ActivatedSkill = -1;
-		GameObject mhero = GameObject.Find("SylpheelSkill(Clone)");
-		if(mhero != null)
-			mhero.GetComponent<SylpheelSkillBehavior>().Kill();
+		GameObject sylpheelSkill = GameObject.Find("SylpheelSkill(Clone)");
+		if(sylpheelSkill != null)
+			sylpheelSkill.GetComponent<SylpheelSkillBehavior>().Kill();
 		ShowChangeTurn();
 		ToggleTheTransparent();
 		// All sticks are reset first, so only the new current player holds the single roll set

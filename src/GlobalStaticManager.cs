@@ -31,9 +31,9 @@ public class GlobalStaticManager : MonoBehaviour {
 
     private static void CreateHeroManager()
     {
-        GameObject BattleManager = new GameObject("HeroManager");
-        BattleManager.AddComponent<HeroManager>();
-        sHeroManager = BattleManager.GetComponent<HeroManager>();
+        GameObject HeroManager = new GameObject("HeroManager");
+        HeroManager.AddComponent<HeroManager>();
+        sHeroManager = HeroManager.GetComponent<HeroManager>();
     }
     public static HeroManager HeroManager
     {

@@ -38,10 +38,10 @@ public class HeroManager : MonoBehaviour {
 		if(Hero != null)
 		{
 		targetHero.GetComponent<HeroBehavior>().TargetNode = targetNode;
-		ArrayList array = targetHero.GetComponent<HeroBehavior>().StackedUnits;
+		ArrayList stackedUnits = targetHero.GetComponent<HeroBehavior>().StackedUnits;
 
-			Debug.Log (array);
-			foreach (GameObject child in array){
+			Debug.Log (stackedUnits);
+			foreach (GameObject child in stackedUnits){
 			child.GetComponent<HeroBehavior>().TargetNode = targetNode;
 
 			}

@@ -176,9 +176,9 @@ public class HeroStatus : MonoBehaviour {
 
     void DeactivateNode()
     {
-        GameObject Node = GameObject.Find("KeyNode1");
-        DeactivateNode(Node.GetComponent<Node>().NextA);
-        DeactivateNode(Node.GetComponent<Node>().NextB);
+        GameObject keyNode1 = GameObject.Find("KeyNode1");
+        DeactivateNode(keyNode1.GetComponent<Node>().NextA);
+        DeactivateNode(keyNode1.GetComponent<Node>().NextB);
     }
     void DeactivateNode(GameObject nextNode)
     {

@@ -24,8 +24,8 @@ public class HigherVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newYello_Inactivate = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newYello_Inactivate;
+				Sprite inactiveSprite = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = inactiveSprite;
 			}
 
 
@@ -36,8 +36,8 @@ public class HigherVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newYello_Activate = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newYello_Activate;
+				Sprite activeSprite = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = activeSprite;
 			}
 
 			active = true;
@@ -58,8 +58,8 @@ public class HigherVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newYello_Activate = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newYello_Activate;
+				Sprite activeSprite = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = activeSprite;
 			}
 		}
 	}
@@ -71,8 +71,8 @@ public class HigherVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newYello_Inactivate = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newYello_Inactivate;
+				Sprite inactiveSprite = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = inactiveSprite;
 			}
 		}
 

@@ -24,8 +24,8 @@ public class LowerVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Inactivate = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Inactivate;
+				Sprite inactiveSprite = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = inactiveSprite;
 			}
 			
 			
@@ -36,8 +36,8 @@ public class LowerVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Activate = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Activate;
+				Sprite activeSprite = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = activeSprite;
 			}
 			
 			active = true;
@@ -57,8 +57,8 @@ public class LowerVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Activate = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Activate;
+				Sprite activeSprite = Resources.Load("Textures/Map/newNode_Activate copy", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = activeSprite;
 			}
 		}
 	}
@@ -73,8 +73,8 @@ public class LowerVolume : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Inactivate = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Inactivate;
+				Sprite inactiveSprite = Resources.Load("Textures/Map/newNode_Inactivate", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = inactiveSprite;
 			}
 		}
 		

@@ -8,8 +8,8 @@ public class MenuButton : MonoBehaviour {
 		SpriteRenderer buttonSprite = GetComponent<SpriteRenderer>();
 		if(null != buttonSprite)
 		{
-			Sprite Shake = Resources.Load ("Textures/Menu/menu", typeof(Sprite)) as Sprite;
-			buttonSprite.sprite = Shake;
+			Sprite menuSprite = Resources.Load ("Textures/Menu/menu", typeof(Sprite)) as Sprite;
+			buttonSprite.sprite = menuSprite;
 		}
 	}
 	

@@ -24,8 +24,8 @@ public class QuitGameButton : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Activate = Resources.Load("Textures/Map/Settings_QuitGame_Unclicked", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Activate;
+				Sprite quitButtonUnclicked = Resources.Load("Textures/Map/Settings_QuitGame_Unclicked", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = quitButtonUnclicked;
 			}
 		}
 	}
@@ -37,8 +37,8 @@ public class QuitGameButton : MonoBehaviour {
 			SpriteRenderer mSpriteRender = GetComponent<SpriteRenderer>();
 			if(null != mSpriteRender)
 			{
-				Sprite newPURP_Inactivate = Resources.Load("Textures/Map/Settings_QuitGame_Clicked", typeof(Sprite)) as Sprite;
-				mSpriteRender.sprite = newPURP_Inactivate;
+				Sprite quitButtonClicked = Resources.Load("Textures/Map/Settings_QuitGame_Clicked", typeof(Sprite)) as Sprite;
+				mSpriteRender.sprite = quitButtonClicked;
 
 			}
 		}

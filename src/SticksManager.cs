@@ -138,10 +138,10 @@ public class SticksManager : MonoBehaviour {
 		if (Rolls != null)
 		{
 				int maxroll = 0;
-			foreach (int I in Rolls)
+			foreach (int roll in Rolls)
 			{
-					if(maxroll<I)
-						maxroll = I;
+					if(maxroll<roll)
+						maxroll = roll;
 			}
 			if (transform.parent.name == "ViewPlayer"+GlobalStaticManager.GameManager.CurrentPlayer)
 				GameObject.Find ("CameraHero").GetComponent<CameraHeroBehavior>().Maxroll = maxroll;
